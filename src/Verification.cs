@@ -43,7 +43,7 @@ namespace MAC
         /// <returns></returns>
         public bool VerifyLoginInfo(string cmsIP, int cmsPort, string userName, string pswd, string routeName)
         {
-            string macAddress = GlobalLibrary.MACHelper.GetFirstMacAddress();
+            string macAddress = MAC.GetFirstMacAddress();
             // Without a MAC the server cannot check the binding, so the login stops before any
             // request is sent.
             if (string.IsNullOrEmpty(macAddress))

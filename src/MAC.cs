@@ -48,16 +48,19 @@ namespace MAC
         public static string GetFirstMacAddress()
         {
             string strMacAddress = string.Empty;
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapterConfiguration");
-            ManagementObjectCollection moc = searcher.Get();
+            using ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapterConfiguration");
+            using ManagementObjectCollection moc = searcher.Get();
             foreach (ManagementObject mo in moc)
             {
                 // Adapters without IP, or with no MAC, are skipped so that disabled or virtual
                 // entries without an address are not chosen.
-                if ((bool)mo["IPEnabled"] == true && mo["MacAddress"] != null)
+                using (mo)
                 {
-                    strMacAddress = (string)mo["MacAddress"];
-                    break;
+                    if ((bool)mo["IPEnabled"] == true && mo["MacAddress"] != null)
+                    {
+                        strMacAddress = (string)mo["MacAddress"];
+                        break;
+                    }
                 }
             }
             return strMacAddress;

@@ -1,12 +1,13 @@
 // Stand-in for System.Management (WMI, a Windows service): answers the one query this module
 // makes, Win32_NetworkAdapterConfiguration, with the adapters that NetworkInterface reports.
+// Its objects hold no handles, so Dispose has nothing to release.
 namespace System.Management
 {
     using System.Collections.Generic;
     using System.Linq;
     using System.Net.NetworkInformation;
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         public ManagementObjectSearcher(string queryString) { }
 
@@ -16,15 +17,22 @@ namespace System.Management
             adapters.AddRange(NetworkInterface.GetAllNetworkInterfaces().Select(adapter => new ManagementObject(adapter)));
             return adapters;
         }
+
+        public void Dispose() { }
     }
 
-    public class ManagementObjectCollection : List<ManagementObject> { }
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
+    {
+        public void Dispose() { }
+    }
 
-    public class ManagementObject
+    public class ManagementObject : IDisposable
     {
         private readonly NetworkInterface adapter;
 
         public ManagementObject(NetworkInterface adapter) { this.adapter = adapter; }
+
+        public void Dispose() { }
 
         public object this[string propertyName]
         {

@@ -56,7 +56,7 @@ namespace MAC
                 // entries without an address are not chosen.
                 using (mo)
                 {
-                    if ((bool)mo["IPEnabled"] == true && mo["MacAddress"] != null)
+                    if ((bool)mo["IPEnabled"] && mo["MacAddress"] != null)
                     {
                         strMacAddress = (string)mo["MacAddress"];
                         break;

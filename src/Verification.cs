@@ -72,8 +72,7 @@ namespace MAC
                     else
                     {
                         // A failed bind turns the server code into its message text.
-                        string agentException = DataService.Proxy.GetErrorMessage(result);
-                        throw new System.Exception(agentException);
+                        throw new System.Exception(DataService.Proxy.GetErrorMessage(result));
                     }
                 }
                 else
@@ -83,8 +82,7 @@ namespace MAC
             }
             else
             {
-                string agentException = DataService.Proxy.GetErrorMessage(result);
-                throw new System.Exception(agentException);
+                throw new System.Exception(DataService.Proxy.GetErrorMessage(result));
             }
         }
 
